@@ -1,0 +1,13 @@
+public enum WaveColor
+{
+    black,
+    red,
+    green,
+    blue
+}
+
+public enum Direccion
+{
+    derecha,
+    izquierda
+}

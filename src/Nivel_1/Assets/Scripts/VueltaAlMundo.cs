@@ -1,0 +1,11 @@
+using UnityEngine;
+
+public class VueltaAlMundo : MonoBehaviour {
+
+    public float velocidad;
+
+    void Update()
+    {
+        transform.Rotate(0, 0, velocidad);
+    }
+}
