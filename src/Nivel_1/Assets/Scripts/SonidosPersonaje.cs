@@ -7,6 +7,7 @@ public class SonidosPersonaje : MonoBehaviour {
 
     public void Aterrizar()
     {
+        Nivel.PlayAudio(aterrizar, transform.position);
     }
 
     public void Paso()
