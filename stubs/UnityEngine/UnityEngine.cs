@@ -263,6 +263,6 @@ namespace UnityEngine.SceneManagement
 
         public static Scene GetActiveScene() { return new Scene { name = active }; }
 
-        public static void LoadScene(string name) { Engine.objects.Clear(); scenes[active = name](); }
+        public static void LoadScene(string name) { Console.WriteLine("load " + name); Engine.objects.Clear(); scenes[active = name](); }
     }
 }
