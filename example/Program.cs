@@ -89,7 +89,7 @@ public static class Program
         cromometro.audioGreen = Clip("green");
         cromometro.audioBlue = Clip("blue");
 
-        CorrimientoCiclico nube = Make<CorrimientoCiclico>("nube", 0, 6, null);
+        CorrimientoCiclico nube = Make<CorrimientoCiclico>("nube", 8, 6, null);
         nube.amplitud = 2;
         nube.velocidad = 0.05f;
         Make<VueltaAlMundo>("mundo", 8, -20, null).velocidad = 1;

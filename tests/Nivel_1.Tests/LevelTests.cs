@@ -90,7 +90,7 @@ public class LevelTests
     public void SceneryMovesEveryFrame()
     {
         Walk(0, 0, 0.04f);
-        Assert.Equal(2 * Mathf.Sin(0.1f), Engine.objects.Single(g => g.name == "nube").transform.position.x);
+        Assert.Equal(new Vector3(8 + 2 * Mathf.Sin(0.1f), 6, 0), Engine.objects.Single(g => g.name == "nube").transform.position);
         Assert.Equal(2, Engine.objects.Single(g => g.name == "mundo").transform.eulerAngles.z);
     }
 }
