@@ -40,10 +40,10 @@ public class Checkpoint : MonoBehaviour {
             if(value)
             {
                 GetComponent<Animator>().SetTrigger("reach");
-                Transform p = Instantiate(particlesPrefab).GetComponent<Transform>();
+                Transform p = Instantiate(particlesPrefab);
                 p.parent = GetComponentsInChildren<Transform>().Last();
                 p.localPosition = new Vector3();
-                Debug.Log (p.transform.position);
+                Debug.Log (p.position);
             }
         }
     }

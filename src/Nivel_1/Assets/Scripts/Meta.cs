@@ -15,7 +15,7 @@ public class Meta : MonoBehaviour {
 
     void GanarJuego()
     {
-        Transform fireworks = Instantiate(fireworksPrefab).GetComponent<Transform>();
+        Transform fireworks = Instantiate(fireworksPrefab);
         fireworks.position = transform.GetChild(0).position;
         Nivel.current.protagonista.GetComponent<Platformer2DUserControl>().StopInput();
         Destroy(Cromometro.current.gameObject);

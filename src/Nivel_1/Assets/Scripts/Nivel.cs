@@ -24,7 +24,7 @@ public class Nivel : MonoBehaviour {
 
         if (Checkpoint.last != null)
         {
-            protagonista.transform.position = Checkpoint.last.transform.position;
+            protagonista.position = Checkpoint.last.transform.position;
             if (Checkpoint.last.direccion == Direccion.izquierda)
             {
                 protagonista.GetComponent<UnityStandardAssets._2D.PlatformerCharacter2D>().Move(-0.1f, false, false);
@@ -68,7 +68,7 @@ public class Nivel : MonoBehaviour {
 
     public static void PlayAudio(AudioClip clip, Vector3 pos)
     {
-        AudioSource a = Instantiate(current.audioSourcePrefab).GetComponent<AudioSource>();
+        AudioSource a = Instantiate(current.audioSourcePrefab);
         a.clip = clip;
         a.transform.position = pos;
         a.Play();

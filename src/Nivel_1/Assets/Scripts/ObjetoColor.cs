@@ -45,6 +45,6 @@ public class ObjetoColor : MonoBehaviour {
     IEnumerator EsperarYRevisar()
     {
         yield return null; //Espera un frame antes de revisar, por si acaso ya estamos moviendonos...
-        Nivel.current.protagonista.GetComponent<UnityStandardAssets._2D.PlatformerCharacter2D>().CheckSuddenCollision(coll);
+        Nivel.current.protagonista.GetComponent<PlatformerCharacter2D>().CheckSuddenCollision(coll);
     }
 }
