@@ -20,7 +20,7 @@ public static class Program
         Run(float.Parse(args[0]), float.Parse(args[1]));
         Transform p = Nivel.current.protagonista;
         Console.WriteLine("colour {0}, player at {1} facing {2}, checkpoint {3}, wave meter {4}", Cromometro.current.currentColor, p.position,
-            p.localScale.x > 0 ? "right" : "left", Checkpoint.lastCheckboxIndex, Engine.objects.Contains(Cromometro.current.gameObject) ? "on" : "gone");
+            p.localScale.x > 0 ? "right" : "left", Checkpoint.lastCheckpointIndex, Engine.objects.Contains(Cromometro.current.gameObject) ? "on" : "gone");
     }
 
     public static void Load()

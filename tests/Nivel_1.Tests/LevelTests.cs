@@ -11,7 +11,7 @@ public class LevelTests
 
     public LevelTests()
     {
-        Checkpoint.lastCheckboxIndex = -1;
+        Checkpoint.lastCheckpointIndex = -1;
         Input.axes.Clear();
         Console.SetOut(output);
         Program.Load();
@@ -74,7 +74,7 @@ public class LevelTests
         Assert.Equal(0.1f, first.color.r);
         Walk(-1, 0, 2.5f);
         Assert.Equal(0.7f, first.color.r);
-        Assert.Equal(1, Checkpoint.lastCheckboxIndex);
+        Assert.Equal(1, Checkpoint.lastCheckpointIndex);
     }
 
     [Fact]

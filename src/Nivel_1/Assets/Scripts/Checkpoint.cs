@@ -5,7 +5,7 @@ public class Checkpoint : MonoBehaviour {
 
     public AudioClip audioClip;
     bool entered_;
-    public static int lastCheckboxIndex = -1;
+    public static int lastCheckpointIndex = -1;
     public Direccion direccion;
     public Transform particlesPrefab;
 
@@ -22,7 +22,7 @@ public class Checkpoint : MonoBehaviour {
     {
         get
         {
-            return lastCheckboxIndex > -1 ? Nivel.current.checkpoints[lastCheckboxIndex] : null;
+            return lastCheckpointIndex > -1 ? Nivel.current.checkpoints[lastCheckpointIndex] : null;
         }
     }
 

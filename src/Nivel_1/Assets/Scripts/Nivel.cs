@@ -19,7 +19,7 @@ public class Nivel : MonoBehaviour {
     {
         for (int i = 0; i < checkpoints.Length; i++)
         {
-            checkpoints[i].entered = i <= Checkpoint.lastCheckboxIndex;
+            checkpoints[i].entered = i <= Checkpoint.lastCheckpointIndex;
         }
 
         if (Checkpoint.last != null)
@@ -55,7 +55,7 @@ public class Nivel : MonoBehaviour {
         {
             if (checkpoints[i] == c)
             {
-                Checkpoint.lastCheckboxIndex = Mathf.Max(i, Checkpoint.lastCheckboxIndex);
+                Checkpoint.lastCheckpointIndex = Mathf.Max(i, Checkpoint.lastCheckpointIndex);
                 break;
             }
         }
